@@ -1,0 +1,124 @@
+using SydeTra.Models;
+using Newtonsoft.Json;
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using FENRELIA;
+
+namespace SydeTra.Services
+{
+    public class ElvivioRestService
+    {
+
+        HttpClient httpClient;
+        HttpContent httpContent;
+
+
+        // URL SERVICIO WEB
+        const string pUrl  = "https://results.example/backend/restserver/";
+
+
+        public ElvivioRestService()
+        {
+            httpClient = new HttpClient();
+            httpContent = new StringContent("");
+            httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            httpClient.DefaultRequestHeaders.Add("X-Request-Id", "GS.UserLoginData.token");
+
+        }
+
+
+        public async Task<ElvivioGamesModel.RootObject> GetLastGamesResults()
+        {
+
+            var uri = new Uri(string.Format(pUrl + "last_winning_numbers/", string.Empty));
+
+            HttpResponseMessage result = await httpClient.GetAsync(uri);
+
+            ElvivioGamesModel.RootObject data = new ElvivioGamesModel.RootObject();
+            try
+            {
+                var content = await result.Content.ReadAsStringAsync();
+                data = JsonConvert.DeserializeObject<ElvivioGamesModel.RootObject>(content);
+                
+            }
+            catch (Exception e)
+            {
+                SCE.DebugMessage("Webservice", e.Message);
+            }
+
+            return data;
+        }
+
+        public async Task<HistoricalModel.RootObject> GetHistorical()
+        {
+
+            var uri = new Uri(string.Format(pUrl + "history/", string.Empty));
+
+            HttpResponseMessage result = await httpClient.GetAsync(uri);
+
+            HistoricalModel.RootObject data = new HistoricalModel.RootObject();
+            try
+            {
+                var content = await result.Content.ReadAsStringAsync();
+                data = JsonConvert.DeserializeObject<HistoricalModel.RootObject>(content);
+
+            }
+            catch (Exception e)
+            {
+                SCE.DebugMessage("Webservice", e.Message);
+            }
+
+            return data;
+        }
+
+        public async Task<WinnerModel.RootObject> GetWinners()
+        {
+
+            var uri = new Uri(string.Format(pUrl + "winning_people/", string.Empty));
+
+            HttpResponseMessage result = await httpClient.GetAsync(uri);
+
+            WinnerModel.RootObject data = new WinnerModel.RootObject();
+            try
+            {
+                var content = await result.Content.ReadAsStringAsync();
+                data = JsonConvert.DeserializeObject<WinnerModel.RootObject>(content);
+
+            }
+            catch (Exception e)
+            {
+                SCE.DebugMessage("Webservice", e.Message);
+            }
+
+            return data;
+        }
+
+        public async Task<SuscribeModel> SuscribeToken(string _token)
+        {
+            var uri = new Uri(string.Format(pUrl + "subscribe/", string.Empty));
+            SuscribeModel.SuscribeRequest _u = new SuscribeModel.SuscribeRequest();
+            _u.registration_id = _token;
+
+            var json = JsonConvert.SerializeObject(_u);
+            httpContent = new StringContent(json);
+            httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+
+            var result = httpClient.PutAsync(uri, httpContent);
+            var content = await result.Result.Content.ReadAsStringAsync();
+            SuscribeModel data = new SuscribeModel();
+            try
+            {
+                data = JsonConvert.DeserializeObject<SuscribeModel>(content);
+            }
+            catch (Exception e)
+            {
+                SCE.DebugMessage("Webservice", e.Message);
+            }
+
+            return data;
+        }
+
+    }
+}

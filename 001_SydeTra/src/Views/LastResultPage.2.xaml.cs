@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace SydeTra.Views
+{
+    public partial class LastResultPage : ContentPage
+    {
+    }
+}

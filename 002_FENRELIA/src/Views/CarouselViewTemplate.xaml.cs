@@ -1,0 +1,34 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FENRELIA.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CarouselViewTemplate : ContentView
+    {
+        public CarouselViewTemplate()
+        {
+           
+            InitializeComponent();
+        }
+        
+        void CarouselView_OnPositionSelected(object sender, SelectedPositionChangedEventArgs e)
+        {
+
+            try
+            {
+                // Moves the page dots to the swiped picture; Convert.ToInt16 throws for positions
+                // above 32767.
+                Indicators.Position = Convert.ToInt16(e.SelectedPosition);
+            }
+            catch (Exception w)
+            {
+                // The error is only reported, not rethrown.
+                BELRAVEL.DebugMessage(GetType().Name, w.Message);
+            }
+
+        }
+
+    }
+}
