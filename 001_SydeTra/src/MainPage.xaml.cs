@@ -1,5 +1,5 @@
 using FENRELIA.Controllers;
-using FENRELIA.SCE;
+using static FENRELIA.BELRAVEL;
 using Xamarin.Forms;
 
 namespace SydeTra

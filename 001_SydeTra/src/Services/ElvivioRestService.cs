@@ -16,7 +16,7 @@ namespace SydeTra.Services
 
 
         // URL SERVICIO WEB
-        const string pUrl  = "https://results.example/backend/restserver/";
+        static readonly string pUrl = Environment.GetEnvironmentVariable("ELVIVIO_URL") ?? "https://results.example/backend/restserver/";
 
 
         public ElvivioRestService()
@@ -45,7 +45,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("Webservice", e.Message);
+                BELRAVEL.DebugMessage("Webservice", e.Message);
             }
 
             return data;
@@ -67,7 +67,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("Webservice", e.Message);
+                BELRAVEL.DebugMessage("Webservice", e.Message);
             }
 
             return data;
@@ -89,7 +89,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("Webservice", e.Message);
+                BELRAVEL.DebugMessage("Webservice", e.Message);
             }
 
             return data;
@@ -114,7 +114,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("Webservice", e.Message);
+                BELRAVEL.DebugMessage("Webservice", e.Message);
             }
 
             return data;

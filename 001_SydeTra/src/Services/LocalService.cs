@@ -50,7 +50,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("localservice", e.Message);
+                BELRAVEL.DebugMessage("localservice", e.Message);
             }
 
             return data;
@@ -66,7 +66,7 @@ namespace SydeTra.Services
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("localservice", e.Message);
+                BELRAVEL.DebugMessage("localservice", e.Message);
             }
 
             return data;

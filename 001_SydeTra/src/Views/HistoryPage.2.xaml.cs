@@ -143,7 +143,7 @@ namespace SydeTra.Views
             var marcoLista = new Frame();
 
             var plantilla = new DataTemplate();
-            var cargador = new ItemTemplateLoader
+            var cargador = new HistoryItemTemplate
             {
                 parentValues = new object[] { plantilla, listView, marcoLista, stackContent, stackPrincipal, scroll, gridRaiz, this },
                 root = this

@@ -1,4 +1,4 @@
-using SydeTra.Models.HistoricalModel;
+using static SydeTra.Models.HistoricalModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -6,6 +6,19 @@ namespace SydeTra.Views
 {
     public partial class HistoryPage : ContentPage
     {
+        private StackLayout stackContent, stackNoInternet;
+        private Entry entryFrom, entryTo;
+        private DatePicker dateFrom, dateTo;
+        private Frame stackAll, stackLoto, stackKino, stackLotoPool, stackPega3, stackQuiniela, stackLotoReal, stackNacionalGanamas, stackNacionalNoche;
+        private ListView listView;
+        private FENRELIA.Views.LoadingCustomView viewLoading;
+
+        private sealed partial class HistoryItemTemplate
+        {
+            internal object[] parentValues;
+            internal HistoryPage root;
+        }
+
         public class GameType
         {
             public string Game { get; set; }

@@ -2,8 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ImageCircle.Forms.Plugin.Abstractions;
 using SydeTra.Models;
-using FENRELIA.ViewModel;
-using SydeTra.Controllers;
 
 namespace SydeTra.Views
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SydeTra.Models;
-using SydeTra.Models.HistoricalModel;
+using static SydeTra.Models.HistoricalModel;
 using SydeTra.Services;
 using FENRELIA;
 using FENRELIA.Controllers;
@@ -15,7 +15,7 @@ namespace SydeTra.Views
     {
         private List<Historical> dataHistorical;
         private GameType SelectedGame;
-        private SCE.LoadingFramework lc = new SCE.LoadingFramework();
+        private BELRAVEL.LoadingFramework lc = new BELRAVEL.LoadingFramework();
         private string SessionSelected = string.Empty;
         private List<GameType> list;
         private bool FirstCheck = true;
@@ -127,7 +127,7 @@ namespace SydeTra.Views
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("History", e.Message);
+                BELRAVEL.DebugMessage("History", e.Message);
             }
         }
 
@@ -137,7 +137,7 @@ namespace SydeTra.Views
             lc.IsLoading = true;
             try
             {
-                var internet = await System.Threading.Tasks.Task.Run(() => SCE.IsConnectToInternet());
+                var internet = await System.Threading.Tasks.Task.Run(() => BELRAVEL.IsConnectToInternet());
                 if (internet)
                 {
                     lc.IsLoading = false;
@@ -153,7 +153,7 @@ namespace SydeTra.Views
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("History", e.Message);
+                BELRAVEL.DebugMessage("History", e.Message);
                 ChangeInternetStatus(false);
             }
             finally
@@ -167,6 +167,7 @@ namespace SydeTra.Views
             if (_status)
             {
                 stackNoInternet.IsVisible = false;
+                stackContent.IsVisible = true;
                 ExecuteQuery();
             }
             else
@@ -209,14 +210,14 @@ namespace SydeTra.Views
 
         private async void EntryFrom_OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            SCE.DebugMessage("fecha desde", entryFrom.Text);
+            BELRAVEL.DebugMessage("fecha desde", entryFrom.Text);
             if (!FirstCheck)
                 ExecuteQuery();
         }
 
         private void EntryTo_OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            SCE.DebugMessage("fecha hasta", entryTo.Text);
+            BELRAVEL.DebugMessage("fecha hasta", entryTo.Text);
             CheckResults();
             FirstCheck = false;
         }
@@ -261,7 +262,7 @@ namespace SydeTra.Views
             }
             catch (Exception e)
             {
-                SCE.DebugMessage("history", e.Message);
+                BELRAVEL.DebugMessage("history", e.Message);
                 lc.IsLoading = false;
             }
             finally

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices.ComTypes;
 using System.Security.Cryptography.X509Certificates;
 using SydeTra.Views.Modals.HowToPlay;
-using FENRELIA.Resources;
-using FENRELIA.Services.Data;
-using FENRELIA.Views.Modals.BasicModals;
-using FENRELIA.Views.Modals.HelpSupport;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

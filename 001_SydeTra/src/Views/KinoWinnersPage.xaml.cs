@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SydeTra.Models.WinnerModel;
+using static SydeTra.Models.WinnerModel;
 using SydeTra.Services;
 using FENRELIA;
 using Xamarin.Forms;
@@ -11,7 +11,7 @@ namespace SydeTra.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class KinoWinnersPage : ContentPage
     {
-        FENRELIA.SCE.LoadingFramework lc = new FENRELIA.SCE.LoadingFramework();
+        FENRELIA.BELRAVEL.LoadingFramework lc = new FENRELIA.BELRAVEL.LoadingFramework();
         List<Winner> winnersData = new List<Winner>();
 
         public KinoWinnersPage()
@@ -36,7 +36,7 @@ namespace SydeTra.Views
             }
             catch (Exception ex)
             {
-                FENRELIA.SCE.DebugMessage("winners", ex.Message);
+                FENRELIA.BELRAVEL.DebugMessage("winners", ex.Message);
             }
         }
 
@@ -47,7 +47,7 @@ namespace SydeTra.Views
 
             try
             {
-                bool resultInternet = await System.Threading.Tasks.Task.Run(() => SCE.IsConnectToInternet());
+                bool resultInternet = await System.Threading.Tasks.Task.Run(() => BELRAVEL.IsConnectToInternet());
                 if (resultInternet)
                 {
                     lc.IsLoading = false;
@@ -66,7 +66,7 @@ namespace SydeTra.Views
             }
             catch (Exception ex)
             {
-                FENRELIA.SCE.DebugMessage("winners", ex.Message);
+                FENRELIA.BELRAVEL.DebugMessage("winners", ex.Message);
 
                 ChangeInternetStatus(false);
             }
@@ -112,7 +112,7 @@ namespace SydeTra.Views
             }
             catch (Exception ex)
             {
-                FENRELIA.SCE.DebugMessage("winners", ex.Message);
+                FENRELIA.BELRAVEL.DebugMessage("winners", ex.Message);
             }
             finally
             {

@@ -12,7 +12,7 @@ namespace SydeTra.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LastResultPage : ContentPage
     {
-        SCE.LoadingFramework lc = new SCE.LoadingFramework();
+        BELRAVEL.LoadingFramework lc = new BELRAVEL.LoadingFramework();
         public LastResultPage()
         {
             InitializeComponent();
@@ -113,7 +113,7 @@ namespace SydeTra.Views
 
             try
             {
-                bool connection = await Task.Run(() => SCE.IsConnectToInternet());
+                bool connection = await Task.Run(() => BELRAVEL.IsConnectToInternet());
 
                 if (connection)
                 {
@@ -142,7 +142,7 @@ namespace SydeTra.Views
             }
             catch (Exception es)
             {
-                SCE.DebugMessage("HOME", es.Message);
+                BELRAVEL.DebugMessage("HOME", es.Message);
                 ChangeInternetStatus(false);
             }
             finally
@@ -156,6 +156,7 @@ namespace SydeTra.Views
             if (_status)
             {
                 stackNoInternet.IsVisible = false;
+                stackContent.IsVisible = true;
 
                 BindingContext = GS.AllGames.winning_numbers;
                 AnimAll();

@@ -1,5 +1,4 @@
 using System;
-using SydeTra.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

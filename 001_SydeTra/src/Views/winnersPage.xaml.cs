@@ -1,5 +1,5 @@
 using SydeTra.Models;
-using SydeTra.Models.WinnerModel;
+using static SydeTra.Models.WinnerModel;
 using SydeTra.Services;
 using System;
 using System.Collections.Generic;

@@ -13,14 +13,14 @@ namespace FENRELIA.Views
             InitializeComponent();
         }
         
-        void CarouselView_OnPositionSelected(object sender, SelectedPositionChangedEventArgs e)
+        void CarouselView_OnPositionSelected(object sender, PositionChangedEventArgs e)
         {
 
             try
             {
                 // Moves the page dots to the swiped picture; Convert.ToInt16 throws for positions
                 // above 32767.
-                Indicators.Position = Convert.ToInt16(e.SelectedPosition);
+                Indicators.Position = Convert.ToInt16(e.CurrentPosition);
             }
             catch (Exception w)
             {

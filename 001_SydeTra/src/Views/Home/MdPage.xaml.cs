@@ -1,13 +1,10 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SydeTra.ViewModels.Home;
-using SydeTra.Rest.WS;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using FENRELIA.ClassesLogicFramework;
 using Newtonsoft.Json;
 using ImageCircle.Forms.Plugin.Abstractions;
 

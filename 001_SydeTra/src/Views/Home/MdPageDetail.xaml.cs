@@ -16,7 +16,7 @@ namespace SydeTra.Views.Home
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MdPageDetail : ContentPage
     {
-        SCE.LoadingFramework lc = new SCE.LoadingFramework();
+        BELRAVEL.LoadingFramework lc = new BELRAVEL.LoadingFramework();
 
         public MdPageDetail()
         {
@@ -69,7 +69,7 @@ namespace SydeTra.Views.Home
             try
             {
                 // check internet connection
-                bool internetcheck = await Task.Run(() => SCE.IsConnectToInternet());
+                bool internetcheck = await Task.Run(() => BELRAVEL.IsConnectToInternet());
                 if (internetcheck)
                 {
                     lc.IsLoading = false;
@@ -94,7 +94,7 @@ namespace SydeTra.Views.Home
             }
             catch (Exception ex)
             {
-                SCE.DebugMessage("HOME", ex.Message);
+                BELRAVEL.DebugMessage("HOME", ex.Message);
                 ChangeInternetStatus(false);
             }
             finally
@@ -153,7 +153,7 @@ namespace SydeTra.Views.Home
             }
             catch (Exception ex)
             {
-                SCE.DebugMessage("home", ex.Message);
+                BELRAVEL.DebugMessage("home", ex.Message);
             }
             finally
             {
@@ -170,7 +170,7 @@ namespace SydeTra.Views.Home
             }
             catch (Exception ex)
             {
-                SCE.DebugMessage("home", ex.Message);
+                BELRAVEL.DebugMessage("home", ex.Message);
             }
             finally
             {
@@ -190,7 +190,7 @@ namespace SydeTra.Views.Home
         }
         async void Button_History(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new LastResultPage());
+            await Navigation.PushAsync(new HistoryPage());
         }
         async void Button_PlayNow(object sender, EventArgs e)
         {

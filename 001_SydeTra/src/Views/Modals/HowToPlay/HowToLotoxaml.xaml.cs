@@ -2,7 +2,7 @@ using System;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SydeTra.Views.HowToPlay;
+using static SydeTra.Views.HowToPlay;
 
 namespace SydeTra.Views.Modals.HowToPlay
 {

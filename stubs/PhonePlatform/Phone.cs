@@ -1,0 +1,224 @@
+// Stand-in for the phone's Xamarin.Forms platform (no Android or iOS platform is served here).
+// It gives Forms one main thread with a dispatcher and its SynchronizationContext, a Ticker on a
+// timer, StartTimer, named sizes, device info and system resources; Device.OpenUri and alerts are
+// printed on the console, and alerts are answered with their accept button. The culture is es-DO.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace PhonePlatform
+{
+    public static class Phone
+    {
+        static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+        static Thread mainThread;
+        static int pending, timers;
+        static long lastWork;
+
+        public static string Platform { get; private set; }
+        public static bool Animating { get; internal set; }
+        /// <summary>What the phone showed outside the page: alerts, opened addresses, crashes.</summary>
+        public static readonly List<string> Shown = new List<string>();
+
+        public static void Start(string platform)
+        {
+            Platform = platform;
+            if (mainThread != null)
+                return;
+            var culture = new CultureInfo("es-DO");
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = culture;
+            mainThread = new Thread(Loop) { IsBackground = true, Name = "main" };
+            mainThread.Start();
+            Device.PlatformServices = new Services();
+            Device.Info = new Info();
+            DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+            MessagingCenter.Subscribe<Page, AlertArguments>(queue, Page.AlertSignalName, (page, alert) =>
+            {
+                Show($"[alerta] {alert.Title}: {alert.Message} [{alert.Accept ?? alert.Cancel}]");
+                alert.SetResult(alert.Accept != null);
+            });
+        }
+
+        internal static void Show(string text)
+        {
+            lock (Shown)
+                Shown.Add(text);
+            Console.WriteLine(text);
+        }
+
+        public static bool IsMainThread => Thread.CurrentThread == mainThread;
+
+        public static void Post(Action action)
+        {
+            Interlocked.Increment(ref pending);
+            queue.Add(action);
+        }
+
+        /// <summary>Runs on the main thread and waits for the result.</summary>
+        public static T Run<T>(Func<T> func)
+        {
+            var done = new TaskCompletionSource<T>();
+            Post(() =>
+            {
+                try { done.SetResult(func()); }
+                catch (Exception e) { done.SetException(e); }
+            });
+            return done.Task.GetAwaiter().GetResult();
+        }
+
+        public static void Run(Action action) => Run(() => { action(); return 0; });
+
+        /// <summary>Waits until nothing has run on the main thread for quietMs, no animation runs and no timer is set.</summary>
+        public static void WaitIdle(int quietMs = 600, int maxMs = 30000)
+        {
+            var end = clock.ElapsedMilliseconds + maxMs;
+            while (clock.ElapsedMilliseconds < end)
+            {
+                Thread.Sleep(20);
+                if (Volatile.Read(ref pending) == 0 && !Animating && Volatile.Read(ref timers) == 0
+                    && clock.ElapsedMilliseconds - Interlocked.Read(ref lastWork) >= quietMs)
+                    return;
+            }
+        }
+
+        static void Loop()
+        {
+            SynchronizationContext.SetSynchronizationContext(new MainContext());
+            foreach (var action in queue.GetConsumingEnumerable())
+            {
+                try
+                {
+                    action();
+                    var main = Application.Current?.MainPage;
+                    if (queue.Count == 0 && main != null)
+                        foreach (var page in new[] { main }.Concat(main.Navigation.ModalStack))
+                            EnablePages(page);
+                }
+                catch (Exception e)
+                {
+                    Show("[fallo] " + e);
+                }
+                Interlocked.Exchange(ref lastWork, clock.ElapsedMilliseconds);
+                Interlocked.Decrement(ref pending);
+            }
+        }
+
+        /// <summary>The pages that a phone would show get their platform, so alerts and layout run.</summary>
+        static void EnablePages(Page page)
+        {
+            page.IsPlatformEnabled = true;
+            foreach (var child in page.LogicalChildren.OfType<Page>())
+                EnablePages(child);
+        }
+
+        class MainContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => Phone.Post(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (IsMainThread)
+                    d(state);
+                else
+                    Run(() => d(state));
+            }
+        }
+
+        class Services : IPlatformServices
+        {
+            static readonly HttpClient http = new HttpClient();
+
+            public bool IsInvokeRequired => !IsMainThread;
+            public OSAppTheme RequestedTheme => OSAppTheme.Light;
+            public string RuntimePlatform => Platform;
+
+            public void BeginInvokeOnMainThread(Action action) => Post(action);
+            public Ticker CreateTicker() => new TimerTicker();
+            public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+            public string GetHash(string input) => GetMD5Hash(input);
+
+            public string GetMD5Hash(string input) =>
+                string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
+
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+            {
+                switch (size)
+                {
+                    case NamedSize.Micro: return 10;
+                    case NamedSize.Small: case NamedSize.Caption: return 12;
+                    case NamedSize.Medium: case NamedSize.Body: case NamedSize.Subtitle: return 16;
+                    case NamedSize.Large: case NamedSize.Title: return 20;
+                    default: return 14;
+                }
+            }
+
+            public Color GetNamedColor(string name) => Color.Default;
+            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri, cancellationToken);
+            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the stand-in phone");
+            public void OpenUriAction(Uri uri) => Show("[abre] " + uri);
+            public void QuitApplication() => Show("[cierra la app]");
+
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) =>
+                new SizeRequest(new Size(100, 20));
+
+            public void StartTimer(TimeSpan interval, Func<bool> callback)
+            {
+                Interlocked.Increment(ref timers);
+                Timer timer = null;
+                timer = new Timer(_ => Post(() =>
+                {
+                    if (callback())
+                        timer.Change(interval, Timeout.InfiniteTimeSpan);
+                    else
+                    {
+                        timer.Dispose();
+                        Interlocked.Decrement(ref timers);
+                    }
+                }), null, interval, Timeout.InfiniteTimeSpan);
+            }
+        }
+
+        class TimerTicker : Ticker
+        {
+            Timer timer;
+
+            protected override void EnableTimer()
+            {
+                Animating = true;
+                timer = new Timer(_ => Post(() => SendSignals()), null, 16, 16);
+            }
+
+            protected override void DisableTimer()
+            {
+                timer?.Dispose();
+                Animating = false;
+            }
+        }
+
+        class Info : DeviceInfo
+        {
+            public override Size PixelScreenSize => new Size(1080, 1920);
+            public override Size ScaledScreenSize => new Size(360, 640);
+            public override double ScalingFactor => 3;
+        }
+
+        class SystemResources : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+    }
+}
