@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text.Json;
 using PhonePlatform;
 using SydeTra;
+using SydeTra.Models;
 using Xamarin.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -68,7 +69,10 @@ static class Ui
     {
         Serve(data);
         Phone.Start(platform);
-        Phone.Run(() => typeof(GS).TypeInitializer.Invoke(null, null));
+        // A new process on the phone: the app's statics start as GS declares them.
+        GS.AllGames = new ElvivioGamesModel.RootObject { winning_numbers = new ElvivioGamesModel.WinningNumbers { Loto = new ElvivioGamesModel.Loto() } };
+        GS.Historical = new HistoricalModel.RootObject();
+        GS.Winners = new WinnerModel.RootObject();
         lock (Phone.Shown)
             Phone.Shown.Clear();
         Phone.Run(() => new App());

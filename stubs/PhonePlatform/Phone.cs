@@ -25,11 +25,12 @@ namespace PhonePlatform
         static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static Thread mainThread;
-        static int pending, timers;
+        static int pending, timers, requests;
         static long lastWork;
 
         public static string Platform { get; private set; }
         public static bool Animating { get; internal set; }
+        public static bool Spinning { get; private set; }
         /// <summary>What the phone showed outside the page: alerts, opened addresses, crashes.</summary>
         public static readonly List<string> Shown = new List<string>();
 
@@ -46,6 +47,7 @@ namespace PhonePlatform
             Device.PlatformServices = new Services();
             Device.Info = new Info();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
             MessagingCenter.Subscribe<Page, AlertArguments>(queue, Page.AlertSignalName, (page, alert) =>
             {
                 Show($"[alerta] {alert.Title}: {alert.Message} [{alert.Accept ?? alert.Cancel}]");
@@ -82,14 +84,14 @@ namespace PhonePlatform
 
         public static void Run(Action action) => Run(() => { action(); return 0; });
 
-        /// <summary>Waits until nothing has run on the main thread for quietMs, no animation runs and no timer is set.</summary>
+        /// <summary>Waits until nothing has run on the main thread for quietMs, no spinner shows, and no animation, timer or web request is under way.</summary>
         public static void WaitIdle(int quietMs = 600, int maxMs = 30000)
         {
             var end = clock.ElapsedMilliseconds + maxMs;
             while (clock.ElapsedMilliseconds < end)
             {
                 Thread.Sleep(20);
-                if (Volatile.Read(ref pending) == 0 && !Animating && Volatile.Read(ref timers) == 0
+                if (Volatile.Read(ref pending) == 0 && !Animating && !Spinning && Volatile.Read(ref timers) == 0 && Volatile.Read(ref requests) == 0
                     && clock.ElapsedMilliseconds - Interlocked.Read(ref lastWork) >= quietMs)
                     return;
             }
@@ -105,8 +107,7 @@ namespace PhonePlatform
                     action();
                     var main = Application.Current?.MainPage;
                     if (queue.Count == 0 && main != null)
-                        foreach (var page in new[] { main }.Concat(main.Navigation.ModalStack))
-                            EnablePages(page);
+                        Spinning = new[] { main }.Concat(main.Navigation.ModalStack).Count(EnablePages) > 0;
                 }
                 catch (Exception e)
                 {
@@ -117,12 +118,12 @@ namespace PhonePlatform
             }
         }
 
-        /// <summary>The pages that a phone would show get their platform, so alerts and layout run.</summary>
-        static void EnablePages(Page page)
+        /// <summary>The pages that a phone would show get their platform, so alerts and layout run; true while one shows a spinner.</summary>
+        static bool EnablePages(Page page)
         {
             page.IsPlatformEnabled = true;
-            foreach (var child in page.LogicalChildren.OfType<Page>())
-                EnablePages(child);
+            var spinning = page.Descendants().OfType<ActivityIndicator>().Any(a => a.IsRunning);
+            return page.LogicalChildren.OfType<Page>().Count(EnablePages) > 0 || spinning;
         }
 
         class MainContext : SynchronizationContext
@@ -207,6 +208,27 @@ namespace PhonePlatform
                 timer?.Dispose();
                 Animating = false;
             }
+        }
+
+        /// <summary>Counts the web requests under way, from the events that HttpClient sends.</summary>
+        class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this, name => true);
+            }
+
+            public void OnNext(KeyValuePair<string, object> e)
+            {
+                if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                    Interlocked.Increment(ref requests);
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                    Interlocked.Decrement(ref requests);
+            }
+
+            public void OnError(Exception error) { }
+            public void OnCompleted() { }
         }
 
         class Info : DeviceInfo

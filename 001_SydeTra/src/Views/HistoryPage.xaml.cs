@@ -75,21 +75,21 @@ namespace SydeTra.Views
                 case 0:
                 case 1:
                 case 2:
-                    TapLoto(new object(), EventArgs.Empty);
+                    ActivateGame("LOTO", "");
                     break;
                 case 3:
-                    TapLotoPool(new object(), EventArgs.Empty);
+                    ActivateGame("LOTO POOL", "");
                     break;
                 case 4:
-                    TapKino(new object(), EventArgs.Empty);
+                    ActivateGame("SUPER KINO TV", "");
                     break;
                 case 5:
-                    TapPega3(new object(), EventArgs.Empty);
+                    ActivateGame("PEGA 3  MAS", "");
                     break;
                 case 6:
                 case 7:
                 case 8:
-                    TapQuiniela(new object(), EventArgs.Empty);
+                    ActivateGame("QUINIELA PALE", "");
                     break;
             }
         }
