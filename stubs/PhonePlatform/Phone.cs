@@ -169,7 +169,7 @@ namespace PhonePlatform
 
             public Color GetNamedColor(string name) => Color.Default;
             public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri, cancellationToken);
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the stand-in phone");
+            public IIsolatedStorageFile GetUserStoreForApplication() => new Storage();
             public void OpenUriAction(Uri uri) => Show("[abre] " + uri);
             public void QuitApplication() => Show("[cierra la app]");
 
@@ -229,6 +229,22 @@ namespace PhonePlatform
 
             public void OnError(Exception error) { }
             public void OnCompleted() { }
+        }
+
+        /// <summary>The app's own storage (Forms keeps its image cache there): a folder under the temporary one.</summary>
+        class Storage : IIsolatedStorageFile
+        {
+            static readonly string root = Directory.CreateTempSubdirectory("phone-storage").FullName;
+
+            static string Full(string path) => Path.Combine(root, path);
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+                Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
         }
 
         class Info : DeviceInfo
