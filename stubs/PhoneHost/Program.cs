@@ -2,7 +2,6 @@
 // as text. Commands on standard input: menu [title], tap <button text, toolbar item or x:Name>,
 // type <x:Name> <text or date>, select <row number or text>, back, quit.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -122,8 +122,13 @@ namespace PhonePlatform
         static bool EnablePages(Page page)
         {
             page.IsPlatformEnabled = true;
-            var spinning = page.Descendants().OfType<ActivityIndicator>().Any(a => a.IsRunning);
-            return page.LogicalChildren.OfType<Page>().Count(EnablePages) > 0 || spinning;
+            var spinning = false;
+            foreach (var element in page.Descendants())
+                if (element is Page child)
+                    child.IsPlatformEnabled = true;
+                else if (element is ActivityIndicator indicator && indicator.IsRunning)
+                    spinning = true;
+            return spinning;
         }
 
         class MainContext : SynchronizationContext
