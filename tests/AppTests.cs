@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using FENRELIA.Views;
 using SydeTra;
 using SydeTra.Services;
@@ -135,6 +137,26 @@ public class AppTests
     }
 
     [Fact]
+    public void HistoryReadsItsDayFirstDatesOnAMonthFirstPhone()
+    {
+        Ui.Start(Ui.Data());
+        var phoneCulture = Ui.Run(() => CultureInfo.CurrentCulture);
+        Ui.Run(() => CultureInfo.CurrentCulture = new CultureInfo("en-US"));
+        try
+        {
+            Ui.Do("menu Histórico");
+            // Day 13 can't be read as a month; from then to today every draw is in range.
+            var screen = Ui.Do($"type entryFrom 13/12/{DateTime.Today.Year - 1}");
+            Assert.Contains("11. ", screen);
+            Assert.DoesNotContain("No se encontraron resultados", Ui.Shown);
+        }
+        finally
+        {
+            Ui.Run(() => CultureInfo.CurrentCulture = phoneCulture);
+        }
+    }
+
+    [Fact]
     public void HistoryRetryAfterServerDownShowsTheContentAgain()
     {
         Ui.Start(null);
@@ -209,15 +231,17 @@ public class AppTests
     }
 
     [Fact]
-    public void SuscribeTokenStoresTheRegistrationIdOnTheServer()
+    public async Task SuscribeTokenStoresTheRegistrationIdOnTheServer()
     {
         Ui.Serve(Ui.Data());
-        var answer = new ElvivioRestService().SuscribeToken("phone-42").Result;
+        var call = new ElvivioRestService().SuscribeToken("phone-42");
+        Assert.False(call.IsCompleted); // the caller is not held while the request is under way
+        var answer = await call;
         Assert.Equal(200, answer.sceResponseCode);
         Assert.Equal("registration_id guardado", answer.sceResponseMsg);
         Assert.Contains("phone-42", Ui.Server.Subscribers);
 
-        Assert.Equal(400, new ElvivioRestService().SuscribeToken(null).Result.sceResponseCode);
+        Assert.Equal(400, (await new ElvivioRestService().SuscribeToken(null)).sceResponseCode);
     }
 
     [Fact]

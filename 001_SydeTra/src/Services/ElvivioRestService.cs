@@ -105,8 +105,8 @@ namespace SydeTra.Services
             httpContent = new StringContent(json);
             httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-            var result = httpClient.PutAsync(uri, httpContent);
-            var content = await result.Result.Content.ReadAsStringAsync();
+            var result = await httpClient.PutAsync(uri, httpContent);
+            var content = await result.Content.ReadAsStringAsync();
             SuscribeModel data = new SuscribeModel();
             try
             {

@@ -2,6 +2,7 @@ using SydeTra.Models;
 using FENRELIA;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -9,6 +10,12 @@ namespace SydeTra.Services
 {
     public class LocalService
     {
+        /// <summary>
+        /// The dates are written dd/MM/yyyy, so they are read day-first, as the app's own culture
+        /// reads them, whatever the phone's culture.
+        /// </summary>
+        public static readonly CultureInfo DateCulture = CultureInfo.GetCultureInfo("es-DO");
+
         DateTime dateFrom;
         DateTime dateTo;
 
@@ -17,30 +24,30 @@ namespace SydeTra.Services
             List<HistoricalModel.Historical> data = new List<HistoricalModel.Historical>();
             try
             {
-                dateFrom = Convert.ToDateTime(_dateFrom).Date;
-                dateTo = Convert.ToDateTime(_dateTo).Date;
+                dateFrom = Convert.ToDateTime(_dateFrom, DateCulture).Date;
+                dateTo = Convert.ToDateTime(_dateTo, DateCulture).Date;
 
                 if(_game == "NACIONAL")
                 {
                     data = GS.Historical.historical.Where(x => x.game == _game)
                                                 .Where(x => x.session == _session)
-                                                .Where(x => Convert.ToDateTime(x.fdate).Date >= dateFrom)
-                                                .Where(x => Convert.ToDateTime(x.fdate).Date <= dateTo)
+                                                .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date >= dateFrom)
+                                                .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date <= dateTo)
                                                 .ToList();
 
                 }
                 else if(_game == "ALL")
                 {
                     data = GS.Historical.historical
-                        .Where(x => Convert.ToDateTime(x.fdate).Date >= dateFrom)
-                        .Where(x => Convert.ToDateTime(x.fdate).Date <= dateTo)
+                        .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date >= dateFrom)
+                        .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date <= dateTo)
                         .ToList();
                 }
                 else
                 {
                     data = GS.Historical.historical.Where(x => x.game == _game)                                                
-                                                .Where(x => Convert.ToDateTime(x.fdate).Date >= dateFrom)
-                                                .Where(x => Convert.ToDateTime(x.fdate).Date <= dateTo)
+                                                .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date >= dateFrom)
+                                                .Where(x => Convert.ToDateTime(x.fdate, DateCulture).Date <= dateTo)
                                                 .ToList();
                 }
 

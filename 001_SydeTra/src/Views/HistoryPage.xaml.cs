@@ -228,7 +228,7 @@ namespace SydeTra.Views
             lc.IsLoading = true;
             try
             {
-                if (Convert.ToDateTime(entryFrom.Text) > Convert.ToDateTime(entryTo.Text))
+                if (Convert.ToDateTime(entryFrom.Text, LocalService.DateCulture) > Convert.ToDateTime(entryTo.Text, LocalService.DateCulture))
                 {
                     ShowErrorDate();
                 }
@@ -238,7 +238,7 @@ namespace SydeTra.Views
                     dataHistorical = await System.Threading.Tasks.Task.Run(() =>
                         new LocalService().GetHistoryFrom(entryFrom.Text, entryTo.Text, SelectedGame.Game,
                             SessionSelected));
-                    if (dataHistorical.Count == 0 || dataHistorical == null)
+                    if (dataHistorical == null || dataHistorical.Count == 0)
                     {
                         string datenow = DateTime.Now.Date.ToString("dd/MM/yyyy");
                         if (entryFrom.Text == datenow && entryTo.Text == datenow)
@@ -264,6 +264,7 @@ namespace SydeTra.Views
             {
                 BELRAVEL.DebugMessage("history", e.Message);
                 lc.IsLoading = false;
+                await DisplayAlert("HISTORICO", "No se pudo consultar el histórico, revise las fechas e intente de nuevo por favor.", "OK");
             }
             finally
             {
