@@ -37,32 +37,47 @@ namespace FENRELIA
         {
             public static string InsertGlobalConfig(GlobalConfiguration _globalConfig)
             {
-                var _toReturn = new DBAccess<GlobalConfiguration>().InsertDataToTable(_globalConfig);
-                return _toReturn;
+                using (var _db = new DBAccess<GlobalConfiguration>())
+                {
+                    var _toReturn = _db.InsertDataToTable(_globalConfig);
+                    return _toReturn;
+                }
             }
 
             public static IEnumerable<GlobalConfiguration> GetAllGlobalConfig()
             {
-                var _toReturn = new DBAccess<GlobalConfiguration>().GetAllGlobalConfig();
-                return _toReturn;
+                using (var _db = new DBAccess<GlobalConfiguration>())
+                {
+                    var _toReturn = _db.GetAllGlobalConfig();
+                    return _toReturn;
+                }
             }
 
             public static GlobalConfiguration GetGlobalConfig(string _globalkey)
             {
-                var _toReturn = new DBAccess<GlobalConfiguration>().GetGlobalConfig(_globalkey);
-                return _toReturn;
+                using (var _db = new DBAccess<GlobalConfiguration>())
+                {
+                    var _toReturn = _db.GetGlobalConfig(_globalkey);
+                    return _toReturn;
+                }
             }
 
             public static string DeleteGlobalConfig(string _globalKey)
             {
-                var _toReturn = new DBAccess<GlobalConfiguration>().DeleteGlobalConfig(_globalKey);
-                return _toReturn;
+                using (var _db = new DBAccess<GlobalConfiguration>())
+                {
+                    var _toReturn = _db.DeleteGlobalConfig(_globalKey);
+                    return _toReturn;
+                }
             }
 
             public static string UpdateGlobalConfig(string _globalkey, string _value)
             {
-                var _toReturn = new DBAccess<GlobalConfiguration>().UpdateGlobalConfig(_globalkey, _value);
-                return _toReturn;
+                using (var _db = new DBAccess<GlobalConfiguration>())
+                {
+                    var _toReturn = _db.UpdateGlobalConfig(_globalkey, _value);
+                    return _toReturn;
+                }
             }
         }
 
@@ -73,20 +88,29 @@ namespace FENRELIA
             {
                 public static IEnumerable GetAllTables()
                 {
-                    var _toReturn = new DBAccess<T>().GetAllTables();
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.GetAllTables();
+                        return _toReturn;
+                    }
                 }
 
                 public static string CreateTable()
                 {
-                    var _toReturn = new DBAccess<T>().CreateTable();
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.CreateTable();
+                        return _toReturn;
+                    }
                 }
 
                 public static string DeleteTable()
                 {
-                    var _toReturn = new DBAccess<T>().DeleteTable();
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.DeleteTable();
+                        return _toReturn;
+                    }
                 }
             }
 
@@ -94,20 +118,29 @@ namespace FENRELIA
             {
                 public static List<T> GetAllDataFromTable()
                 {
-                    var _toReturn = new DBAccess<T>().GetAllDataFromTable();
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.GetAllDataFromTable();
+                        return _toReturn;
+                    }
                 }
 
                 public static string InsertDataToTable(object _data)
                 {
-                    var _toReturn = new DBAccess<T>().InsertDataToTable(_data);
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.InsertDataToTable(_data);
+                        return _toReturn;
+                    }
                 }
 
                 public static string DeleteDataFromTable(object _data)
                 {
-                    var _toReturn = new DBAccess<T>().DeleteDataFromTable(_data);
-                    return _toReturn;
+                    using (var _db = new DBAccess<T>())
+                    {
+                        var _toReturn = _db.DeleteDataFromTable(_data);
+                        return _toReturn;
+                    }
                 }
             }
         }

@@ -141,8 +141,8 @@ namespace FENRELIA.Controllers
                 {
                     _check.value = _value;
                     db.Update(_check);
+                    rowsaffected = "OK";
                 }
-                rowsaffected = "OK";
             }
             catch (SQLiteException ex)
             {
