@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace SydeTra.Views
-{
-    public partial class LastResultPage : ContentPage
-    {
-    }
-}
