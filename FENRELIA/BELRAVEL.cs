@@ -28,8 +28,7 @@ namespace FENRELIA
         {
             public static string ChangeStringToMD5(string _string)
             {
-                var _toReturn = new StringToMd5().ChangeStringToMD5(_string);
-                return _toReturn;
+                return new StringToMd5().ChangeStringToMD5(_string);
             }
         }
 
@@ -39,8 +38,7 @@ namespace FENRELIA
             {
                 using (var _db = new DBAccess<GlobalConfiguration>())
                 {
-                    var _toReturn = _db.InsertDataToTable(_globalConfig);
-                    return _toReturn;
+                    return _db.InsertDataToTable(_globalConfig);
                 }
             }
 
@@ -48,8 +46,7 @@ namespace FENRELIA
             {
                 using (var _db = new DBAccess<GlobalConfiguration>())
                 {
-                    var _toReturn = _db.GetAllGlobalConfig();
-                    return _toReturn;
+                    return _db.GetAllGlobalConfig();
                 }
             }
 
@@ -57,8 +54,7 @@ namespace FENRELIA
             {
                 using (var _db = new DBAccess<GlobalConfiguration>())
                 {
-                    var _toReturn = _db.GetGlobalConfig(_globalkey);
-                    return _toReturn;
+                    return _db.GetGlobalConfig(_globalkey);
                 }
             }
 
@@ -66,8 +62,7 @@ namespace FENRELIA
             {
                 using (var _db = new DBAccess<GlobalConfiguration>())
                 {
-                    var _toReturn = _db.DeleteGlobalConfig(_globalKey);
-                    return _toReturn;
+                    return _db.DeleteGlobalConfig(_globalKey);
                 }
             }
 
@@ -75,8 +70,7 @@ namespace FENRELIA
             {
                 using (var _db = new DBAccess<GlobalConfiguration>())
                 {
-                    var _toReturn = _db.UpdateGlobalConfig(_globalkey, _value);
-                    return _toReturn;
+                    return _db.UpdateGlobalConfig(_globalkey, _value);
                 }
             }
         }
@@ -90,8 +84,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.GetAllTables();
-                        return _toReturn;
+                        return _db.GetAllTables();
                     }
                 }
 
@@ -99,8 +92,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.CreateTable();
-                        return _toReturn;
+                        return _db.CreateTable();
                     }
                 }
 
@@ -108,8 +100,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.DeleteTable();
-                        return _toReturn;
+                        return _db.DeleteTable();
                     }
                 }
             }
@@ -120,8 +111,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.GetAllDataFromTable();
-                        return _toReturn;
+                        return _db.GetAllDataFromTable();
                     }
                 }
 
@@ -129,8 +119,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.InsertDataToTable(_data);
-                        return _toReturn;
+                        return _db.InsertDataToTable(_data);
                     }
                 }
 
@@ -138,8 +127,7 @@ namespace FENRELIA
                 {
                     using (var _db = new DBAccess<T>())
                     {
-                        var _toReturn = _db.DeleteDataFromTable(_data);
-                        return _toReturn;
+                        return _db.DeleteDataFromTable(_data);
                     }
                 }
             }

@@ -30,8 +30,7 @@ namespace FENRELIA.Controllers
 
         public IEnumerable GetAllTables()
         {
-            var tables = db.TableMappings.ToList();
-            return tables;
+            return db.TableMappings.ToList();
         }
 
         public string CreateTable()
@@ -55,7 +54,7 @@ namespace FENRELIA.Controllers
             string rowsaffected = string.Empty;
             try
             {
-                var data = db.DropTable<T>();
+                db.DropTable<T>();
                 rowsaffected = "OK";
             }
             catch (SQLiteException ex)
@@ -101,7 +100,7 @@ namespace FENRELIA.Controllers
             string rowsaffected = string.Empty;
             try
             {
-                var data = db.Delete(_data);
+                db.Delete(_data);
                 rowsaffected = "OK";
             }
             catch (SQLiteException ex)
@@ -128,8 +127,7 @@ namespace FENRELIA.Controllers
         }
         public GlobalConfiguration GetGlobalConfig(string _globalkey)
         {
-            var _query = db.Table<GlobalConfiguration>().FirstOrDefault(c => c.key == _globalkey);
-            return _query;
+            return db.Table<GlobalConfiguration>().FirstOrDefault(c => c.key == _globalkey);
         }
         public string UpdateGlobalConfig(string _globalkey, string _value)
         {

@@ -18,9 +18,8 @@ namespace FENRELIA.Views
 
             try
             {
-                // Moves the page dots to the swiped picture; Convert.ToInt16 throws for positions
-                // above 32767.
-                Indicators.Position = Convert.ToInt16(e.CurrentPosition);
+                // Moves the page dots to the swiped picture.
+                Indicators.Position = e.CurrentPosition;
             }
             catch (Exception w)
             {
