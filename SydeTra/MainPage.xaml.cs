@@ -1,4 +1,3 @@
-using FENRELIA.Controllers;
 using static FENRELIA.BELRAVEL;
 using Xamarin.Forms;
 
@@ -13,7 +12,7 @@ namespace SydeTra
             InitializeComponent();
             // The XAML binds the loading view's IsVisible to IsLoading on this object.
             BindingContext = lc;
-            ((LoadingControl)lc).IsLoading = false;
+            lc.IsLoading = false;
         }
     }
 }

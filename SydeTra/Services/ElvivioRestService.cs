@@ -32,7 +32,7 @@ namespace SydeTra.Services
         public async Task<ElvivioGamesModel.RootObject> GetLastGamesResults()
         {
 
-            var uri = new Uri(string.Format(pUrl + "last_winning_numbers/", string.Empty));
+            var uri = new Uri(pUrl + "last_winning_numbers/");
 
             HttpResponseMessage result = await httpClient.GetAsync(uri);
 
@@ -54,7 +54,7 @@ namespace SydeTra.Services
         public async Task<HistoricalModel.RootObject> GetHistorical()
         {
 
-            var uri = new Uri(string.Format(pUrl + "history/", string.Empty));
+            var uri = new Uri(pUrl + "history/");
 
             HttpResponseMessage result = await httpClient.GetAsync(uri);
 
@@ -76,7 +76,7 @@ namespace SydeTra.Services
         public async Task<WinnerModel.RootObject> GetWinners()
         {
 
-            var uri = new Uri(string.Format(pUrl + "winning_people/", string.Empty));
+            var uri = new Uri(pUrl + "winning_people/");
 
             HttpResponseMessage result = await httpClient.GetAsync(uri);
 
@@ -97,7 +97,7 @@ namespace SydeTra.Services
 
         public async Task<SuscribeModel> SuscribeToken(string _token)
         {
-            var uri = new Uri(string.Format(pUrl + "subscribe/", string.Empty));
+            var uri = new Uri(pUrl + "subscribe/");
             SuscribeModel.SuscribeRequest _u = new SuscribeModel.SuscribeRequest();
             _u.registration_id = _token;
 

@@ -50,48 +50,48 @@ namespace SydeTra.Views
             int ypos2 = -20;
 
             //Duration
-            int an1 = 400;
-            int an2 = 150;
+            uint an1 = 400;
+            uint an2 = 150;
 
-            frameLoto.FadeTo(1, Convert.ToUInt16(an2));
+            frameLoto.FadeTo(1, an2);
             await frameLoto.TranslateTo(0, ypos1, 0);
-            await frameLoto.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frameLoto.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frameLoto.TranslateTo(0, ypos2, an1);
+            await frameLoto.TranslateTo(0, 0, an2);
 
-            frmKino.FadeTo(1, Convert.ToUInt16(an2));
+            frmKino.FadeTo(1, an2);
             await frmKino.TranslateTo(0, ypos1, 0);
-            await frmKino.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmKino.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmKino.TranslateTo(0, ypos2, an1);
+            await frmKino.TranslateTo(0, 0, an2);
 
-            frmQuiniela.FadeTo(1, Convert.ToUInt16(an2));
+            frmQuiniela.FadeTo(1, an2);
             await frmQuiniela.TranslateTo(0, ypos1, 0);
-            await frmQuiniela.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmQuiniela.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmQuiniela.TranslateTo(0, ypos2, an1);
+            await frmQuiniela.TranslateTo(0, 0, an2);
 
-            frmReal.FadeTo(1, Convert.ToUInt16(an2));
+            frmReal.FadeTo(1, an2);
             await frmReal.TranslateTo(0, ypos1, 0);
-            await frmReal.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmReal.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmReal.TranslateTo(0, ypos2, an1);
+            await frmReal.TranslateTo(0, 0, an2);
 
-            frmNacional1.FadeTo(1, Convert.ToUInt16(an2));
+            frmNacional1.FadeTo(1, an2);
             await frmNacional1.TranslateTo(0, ypos1, 0);
-            await frmNacional1.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmNacional1.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmNacional1.TranslateTo(0, ypos2, an1);
+            await frmNacional1.TranslateTo(0, 0, an2);
 
-            frmNacional2.FadeTo(1, Convert.ToUInt16(an2));
+            frmNacional2.FadeTo(1, an2);
             await frmNacional2.TranslateTo(0, ypos1, 0);
-            await frmNacional2.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmNacional2.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmNacional2.TranslateTo(0, ypos2, an1);
+            await frmNacional2.TranslateTo(0, 0, an2);
 
-            frmLotoPool.FadeTo(1, Convert.ToUInt16(an2));
+            frmLotoPool.FadeTo(1, an2);
             await frmLotoPool.TranslateTo(0, ypos1, 0);
-            await frmLotoPool.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmLotoPool.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmLotoPool.TranslateTo(0, ypos2, an1);
+            await frmLotoPool.TranslateTo(0, 0, an2);
 
-            frmPega.FadeTo(1, Convert.ToUInt16(an2));
+            frmPega.FadeTo(1, an2);
             await frmPega.TranslateTo(0, ypos1, 0);
-            await frmPega.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frmPega.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frmPega.TranslateTo(0, ypos2, an1);
+            await frmPega.TranslateTo(0, 0, an2);
         }
 
         private void CheckResults()

@@ -21,7 +21,7 @@ namespace SydeTra.Views
 
         private void Button_OnClicked(object sender, EventArgs e)
         {
-            var uri = new Uri(string.Format("https://juega.elvivio.example"));
+            var uri = new Uri("https://juega.elvivio.example");
             Device.OpenUri(uri);
         }
     }

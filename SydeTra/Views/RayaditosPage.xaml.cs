@@ -21,8 +21,8 @@ namespace SydeTra.Views
             imgRayaditos.FadeTo(1.0f, 2000);
 
             await imgRayaditos.TranslateTo(0, 100, 0, null);
-            await imgRayaditos.TranslateTo(0, -40, Convert.ToUInt16(500));
-            await imgRayaditos.TranslateTo(0, 0, Convert.ToUInt16(200));
+            await imgRayaditos.TranslateTo(0, -40, 500);
+            await imgRayaditos.TranslateTo(0, 0, 200);
         }
     }
 }

@@ -49,18 +49,18 @@ namespace SydeTra.Views.Home
         {
             int ypos1 = 100;
             int ypos2 = -20;
-            int an1 = 400;
-            int an2 = 150;
+            uint an1 = 400;
+            uint an2 = 150;
 
-            stackAcum.FadeTo(1, Convert.ToUInt16(an2));
+            stackAcum.FadeTo(1, an2);
             await stackAcum.TranslateTo(0, ypos1, 0);
-            await stackAcum.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await stackAcum.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await stackAcum.TranslateTo(0, ypos2, an1);
+            await stackAcum.TranslateTo(0, 0, an2);
 
-            frameLoto.FadeTo(1, Convert.ToUInt16(an2));
+            frameLoto.FadeTo(1, an2);
             await frameLoto.TranslateTo(0, ypos1, 0);
-            await frameLoto.TranslateTo(0, ypos2, Convert.ToUInt16(an1));
-            await frameLoto.TranslateTo(0, 0, Convert.ToUInt16(an2));
+            await frameLoto.TranslateTo(0, ypos2, an1);
+            await frameLoto.TranslateTo(0, 0, an2);
         }
         async void CheckInternet()
         {
@@ -149,7 +149,7 @@ namespace SydeTra.Views.Home
             try
             {
                 lc.IsLoading = true;
-                var data = await Task.Run(() => new ElvivioRestService().GetLastGamesResults());
+                await Task.Run(() => new ElvivioRestService().GetLastGamesResults());
             }
             catch (Exception ex)
             {
@@ -166,7 +166,7 @@ namespace SydeTra.Views.Home
             try
             {
                 lc.IsLoading = true;
-                var data = await Task.Run(() => new ElvivioRestService().GetHistorical());
+                await Task.Run(() => new ElvivioRestService().GetHistorical());
             }
             catch (Exception ex)
             {
