@@ -135,10 +135,10 @@ namespace FENRELIA
 
         public class CarouselFramework : FillCarouselItems 
         {
-            public static EvalCarrouselItemModel EvalBannerItem(CarouselItems _tem)
+            public static EvalCarrouselItemModel EvalBannerItem(CarouselItems _item)
             {
                 var _toReturn = new EvalCarrouselItemModel();
-                if (String.IsNullOrEmpty(_tem.UrlOrLink))
+                if (String.IsNullOrEmpty(_item.UrlOrLink))
                 {
                     return null;
                 }
@@ -146,8 +146,8 @@ namespace FENRELIA
                 {
                     try
                     {
-                        _toReturn.Value = _tem.UrlOrLink.Substring(_tem.UrlOrLink.IndexOf(':') + 1);
-                        bool _Existe = _tem.UrlOrLink.ToLower().Contains("url");
+                        _toReturn.Value = _item.UrlOrLink.Substring(_item.UrlOrLink.IndexOf(':') + 1);
+                        bool _Existe = _item.UrlOrLink.ToLower().Contains("url");
                         if (_Existe)
                         {
                             _toReturn.Type = "url";

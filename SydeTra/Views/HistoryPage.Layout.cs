@@ -139,7 +139,7 @@ namespace SydeTra.Views
                 SeparatorColor = (Color)recursos["Secondary"],
                 HeightRequest = 260
             };
-            listView.ItemSelected += ListView_OnItemSelectedted;
+            listView.ItemSelected += ListView_OnItemSelected;
             var marcoLista = new Frame();
 
             var plantilla = new DataTemplate();

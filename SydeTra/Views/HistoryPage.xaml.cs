@@ -22,15 +22,15 @@ namespace SydeTra.Views
 
         public HistoryPage(int _activate = 66)
         {
-            Initiali(_activate);
+            Initialize(_activate);
         }
 
         public HistoryPage()
         {
-            Initiali(66);
+            Initialize(66);
         }
 
-        private void Initiali(int _activate)
+        private void Initialize(int _activate)
         {
             InitializeComponent();
 
@@ -280,7 +280,7 @@ namespace SydeTra.Views
             lc.IsLoading = false;
         }
 
-        private void ListView_OnItemSelectedted(object sender, SelectedItemChangedEventArgs e)
+        private void ListView_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null;
         }
