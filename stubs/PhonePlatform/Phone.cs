@@ -25,7 +25,7 @@ namespace PhonePlatform
         static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static Thread mainThread;
-        static int pending, timers, requests;
+        static int pending, timers, requests, handlers;
         static long lastWork;
 
         public static string Platform { get; private set; }
@@ -84,14 +84,14 @@ namespace PhonePlatform
 
         public static void Run(Action action) => Run(() => { action(); return 0; });
 
-        /// <summary>Waits until nothing has run on the main thread for quietMs, no spinner shows, and no animation, timer or web request is under way.</summary>
+        /// <summary>Waits until nothing has run on the main thread for quietMs, no spinner shows, and no async handler, animation, timer or web request is under way.</summary>
         public static void WaitIdle(int quietMs = 600, int maxMs = 30000)
         {
             var end = clock.ElapsedMilliseconds + maxMs;
             while (clock.ElapsedMilliseconds < end)
             {
                 Thread.Sleep(20);
-                if (Volatile.Read(ref pending) == 0 && !Animating && !Spinning && Volatile.Read(ref timers) == 0 && Volatile.Read(ref requests) == 0
+                if (Volatile.Read(ref pending) == 0 && !Animating && !Spinning && Volatile.Read(ref timers) == 0 && Volatile.Read(ref requests) == 0 && Volatile.Read(ref handlers) == 0
                     && clock.ElapsedMilliseconds - Interlocked.Read(ref lastWork) >= quietMs)
                     return;
             }
@@ -134,6 +134,10 @@ namespace PhonePlatform
         class MainContext : SynchronizationContext
         {
             public override void Post(SendOrPostCallback d, object state) => Phone.Post(() => d(state));
+
+            /// <summary>An async void method (the app's handlers) starts or ends on the main thread.</summary>
+            public override void OperationStarted() => Interlocked.Increment(ref handlers);
+            public override void OperationCompleted() => Interlocked.Decrement(ref handlers);
 
             public override void Send(SendOrPostCallback d, object state)
             {
